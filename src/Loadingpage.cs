@@ -21,11 +21,11 @@ public class Loadingpage : MonoBehaviour {
 		// Grows at 0.8 per second, so the bar stops growing once it passes scale 1.
 		if(bar.transform.localScale.x<=1f){
 			bar.transform.localScale+=new Vector3(0.8f*Time.deltaTime,0f,0f);}
-		// Increments once per frame, so reaching 100% depends on frame rate, not elapsed time.
+		// Adds 4 per frame, so at 30 frames a second it reaches 100% in 25 frames, before the 1.2 s switch.
 		if(count1>=100){
 			count1=100;
 		}else{
-			count1++;}
+			count1+=4;}
 		count.text=count1+"%".ToString();
 	}
 }
