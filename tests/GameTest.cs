@@ -52,8 +52,8 @@ public abstract class GameTest : IDisposable
 	{
 		PlayerPrefs.SetInt("firstgame", 1);
 		Load("level1");
-		Do("wait 5.4");
 		Runner.CancelInvoke("CreateCoins");
+		Do("wait 5.4");
 		return Runner;
 	}
 

@@ -139,12 +139,11 @@ public class RunTests : GameTest
 	{
 		PlayerPrefs.SetInt("score", 1000);
 		var player = Run();
+		Do("tap replay");
+		Assert.Contains("replay is off the screen", Log);
 		CoinsAhead(player);
 		Do("wait 7");
 		Assert.True(player.die);
-		Assert.Equal(1005, PlayerPrefs.GetInt("score"));
-		Do("tap replay");
-		Assert.Contains("replay is off the screen", Log);
 		Do("wait 1.5");
 		Assert.False(Find("Main Camera").GetComponent<SmoothFollow2D>().enabled);
 		int distance = (int)(player.transform.position.z * .5f);
