@@ -268,6 +268,8 @@ public GameObject coineffect;
 					Destroy(tex2);	
 					Invoke("Slide",0.2f);
 					Invoke("DestroyObj",1f);
+					Invoke("IncreaseSpeed",10);
+					Invoke("CreateCoins",1);
 					swipeup = false;
 					swipedown = false;	
 					firstgame = 1;
@@ -447,8 +449,8 @@ public GameObject coineffect;
 			score+=10 * coinvalue;
 			Destroy(other.gameObject);
 		}
-		// Tutorial stop: the run halts and the spawn timers are cancelled until the down swipe
-		// that finishes the tutorial restarts them.
+		// Tutorial stop: the run halts and the spawn timers are cancelled until the last tutorial
+		// step (down swipe or down arrow) restarts them.
 		if(other.collider.tag == "swipeup")
 		{
 			forwardspeed = 0;

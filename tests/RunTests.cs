@@ -115,20 +115,29 @@ public class RunTests : GameTest
 	[Fact]
 	public void FirstRunTutorialStopsForAJumpAndASlideOnlyOnce()
 	{
-		Load("level1");
-		Assert.False(Find("tex1").guiTexture.enabled);
-		Do("wait 6.5");
-		Assert.Equal(0, Player.forwardspeed);
-		Assert.True(Find("tex1").guiTexture.enabled);
-		Do("swipe up");
-		Assert.Equal(8, Player.forwardspeed);
-		Do("wait 1.5");
-		Assert.Equal(0, Player.forwardspeed);
-		Assert.True(Find("tex2").guiTexture.enabled);
-		Do("swipe down", "wait 1.5");
-		Assert.Equal(8, Player.forwardspeed);
-		Assert.Equal(1, PlayerPrefs.GetInt("firstgame"));
-		Assert.Null(Find("swipedown"));
+		foreach (var (jump, slide) in new[] { ("swipe up", "swipe down"), ("key UpArrow", "key DownArrow") })
+		{
+			PlayerPrefs.SetInt("firstgame", 0);
+			Load("level1");
+			Assert.False(Find("tex1").guiTexture.enabled);
+			Do("wait 6.5");
+			Assert.Equal(0, Player.forwardspeed);
+			Assert.True(Find("tex1").guiTexture.enabled);
+			Do(jump);
+			Assert.Equal(8, Player.forwardspeed);
+			Do("wait 1.5");
+			Assert.Equal(0, Player.forwardspeed);
+			Assert.True(Find("tex2").guiTexture.enabled);
+			int rows = Engine.Objects.Count(o => o.name == "coins(Clone)");
+			Do(slide, "wait 1.5");
+			Assert.Equal(8, Player.forwardspeed);
+			Assert.Equal(1, PlayerPrefs.GetInt("firstgame"));
+			Assert.Null(Find("swipedown"));
+			// The coin rows and speed-ups that the stop cancelled start again.
+			Assert.Equal(rows + 1, Engine.Objects.Count(o => o.name == "coins(Clone)"));
+			Do("wait 9");
+			Assert.True(Find("magnet(Clone)") || Find("coin2x(Clone)"));
+		}
 		Load("level1");
 		Assert.Null(Find("tex1"));
 		Assert.Null(Find("swipeup"));
