@@ -44,6 +44,7 @@ public int tcoins;
 public bool pressed;
 private float xdiff;
 private float initx;
+private bool turning;
 public AudioClip swipesound;
 
 
@@ -332,16 +333,18 @@ public AudioClip swipesound;
 /// </summary>
 IEnumerator Right()
 {
-if(board<10)
+if(board<10 && !turning)
 {
+	turning=true;
 	names[board-1].gameObject.SetActive(false);
 	Boards[board-1].gameObject.SetActive(false);
-	// The board index changes only after this wait, so a second tap during the 0.2 seconds starts
-	// another coroutine that still sees the old index.
+	// The board index changes only after this wait, so a tap during the 0.2 seconds, on either
+	// arrow, is ignored rather than starting another move from the old index.
 	yield return new WaitForSeconds(0.2f);
 	Boards[board].gameObject.SetActive(true);
 	names[board].gameObject.SetActive(true);
 	board++;
+	turning=false;
 	PlaySwipeSound();
 }
 	// Runs even at the last board, so the lock display is refreshed whether or not the index
@@ -354,8 +357,9 @@ if(board<10)
 /// </summary>
 IEnumerator Left()
 {
-	if(board>1)
+	if(board>1 && !turning)
 	{
+		turning=true;
 		names[board-1].gameObject.SetActive(false);
 		Boards[board-1].gameObject.SetActive(false);
 		yield return new WaitForSeconds(0.2f);
@@ -364,6 +368,7 @@ IEnumerator Left()
 		Boards[board-2].gameObject.SetActive(true);
 		names[board-2].gameObject.SetActive(true);
 		board--;
+		turning=false;
 		PlaySwipeSound();
 	}
 	CheckLocks();

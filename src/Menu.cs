@@ -38,6 +38,8 @@ public class Menu : MonoBehaviour {
 		bg_board = GUIUtils.FindAndFit("bg_board");
 		settingsbg = GUIUtils.FindAndFit("settingsbg");
 		soundbutton = GUIUtils.FindAndFit("soundbutton");
+		if(sound==false)
+			soundbutton.guiTexture.texture=soundoff;
 		smoregames = GUIUtils.FindAndFit("smoregames");
 		sclose = GUIUtils.FindAndFit("sclose");
 		blackbg=GameObject.Find("black").guiTexture;

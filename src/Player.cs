@@ -216,6 +216,8 @@ public GameObject coineffect;
 					// both are then rotated into the facing direction and scaled by speed.
 					moveDirection = new Vector3(Input.acceleration.x*5 , 0, forwardspeed);		
 				}
+				else
+					moveDirection = new Vector3(0, 0, forwardspeed);
 				
 				moveDirection = transform.TransformDirection(moveDirection);
 				moveDirection *= speed;
@@ -379,9 +381,12 @@ public GameObject coineffect;
 		else
 		{
 			// In the air, sideways tilt gets 40 times acceleration instead of 5 times speed, and
-			// the vertical speed from the jump is kept.
+			// the vertical speed from the jump is kept. A tracked finger lifted here is released.
 			moveDirection = new Vector3(Input.acceleration.x * 40,
 				                         moveDirection.y, forwardspeed*5);
+			foreach(Touch touch in Input.touches)
+				if(touch.fingerId == SwipeID && (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended))
+					SwipeID = -1;
 			}
 		
 		moveDirection.y -= gravity * Time.deltaTime;
@@ -504,7 +509,7 @@ public GameObject coineffect;
 	}
 	/// <summary>
 	/// Re-arms itself every 20 seconds. It drops a power-up 100 units ahead and raises forwardspeed
-	/// while speed stays at 25 or below.
+	/// while it stays at 25 or below.
 	/// </summary>
 	void IncreaseSpeed()
 	{
@@ -515,7 +520,7 @@ public GameObject coineffect;
 		Instantiate(coin2x,transform.position + new Vector3(0,1,100),transform.rotation);
 		if(a==2)		
 		Instantiate(coin2x,transform.position + new Vector3(0,1,100),transform.rotation);
-		if(speed <= 25)
+		if(forwardspeed <= 25)
 		forwardspeed++;
 		Invoke("IncreaseSpeed",20);
 		

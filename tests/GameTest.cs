@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
 		CharacterSelection.player = 1;
 		BoardSelection.board = 1;
 		Input.acceleration = Vector3.zero;
+		Player.tiltcontrol = true;
 		Scenes.Register();
 	}
 

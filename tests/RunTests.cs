@@ -23,9 +23,13 @@ public class RunTests : GameTest
 		Assert.False(player.starting);
 		Do("wait 2.3");
 		Assert.False(Find("start").guiTexture.enabled);
-		float z = player.transform.position.z;
-		Do("wait 1");
-		Assert.InRange(player.transform.position.z - z, 47, 49);
+		foreach (bool tilt in new[] { true, false })
+		{
+			Player.tiltcontrol = tilt;
+			float z = player.transform.position.z;
+			Do("wait 1");
+			Assert.InRange(player.transform.position.z - z, 47, 49);
+		}
 	}
 
 	[Fact]

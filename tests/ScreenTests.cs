@@ -117,18 +117,23 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void BoardBrowsingStopsAtBothEndsWhileThePreviewTurns()
+	public void BoardBrowsingStopsAtBothEndsIgnoresTapsWhileTurningAndThePreviewTurns()
 	{
 		Load("boardselection");
 		Do("tap left", "wait 0.3");
 		Assert.Equal(1, BoardSelection.board);
 		for (int i = 0; i < 10; i++)
-			Do("tap right", "wait 0.3");
+			Do("tap right", "tap right", "wait 0.3");
 		Assert.Equal(10, BoardSelection.board);
 		Assert.NotNull(Find("board10"));
 		Assert.Null(Find("name9"));
 		Assert.NotNull(Find("buy10"));
 		Assert.True(Find("dboard").transform.eulerAngles.y < -90);
+		for (int i = 0; i < 10; i++)
+			Do("tap left", "tap left", "wait 0.3");
+		Assert.Equal(1, BoardSelection.board);
+		Assert.NotNull(Find("name1"));
+		Assert.Null(Find("name2"));
 	}
 
 	[Fact]
