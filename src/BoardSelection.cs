@@ -561,7 +561,7 @@ void CheckLocks()
 void PlaySwipeSound()
 {
 	// Needs an AudioSource on this object; the clip is set before each play.
-	this.audio.clip=swipesound;
-	this.audio.Play();
+	audio.clip=swipesound;
+	audio.Play();
 }
 }

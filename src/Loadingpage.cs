@@ -26,6 +26,6 @@ public class Loadingpage : MonoBehaviour {
 			count1=100;
 		}else{
 			count1+=4;}
-		count.text=count1+"%".ToString();
+		count.text=count1+"%";
 	}
 }

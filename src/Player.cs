@@ -88,8 +88,8 @@ public GameObject coineffect;
 		{
 			tex1 = GUIUtils.FindAndFit("tex1");
 			tex2 = GUIUtils.FindAndFit("tex2");
-			(tex1.guiTexture).enabled = false;
-			(tex2.guiTexture).enabled = false;	
+			tex1.guiTexture.enabled = false;
+			tex2.guiTexture.enabled = false;	
 		}
 		if(PlayerPrefs.GetInt("firstgame") == 1)
 		{ 
@@ -159,7 +159,7 @@ public GameObject coineffect;
 		start.guiTexture.texture = go;	
 			forwardspeed = 8;
 		yield return new WaitForSeconds(0.3f);
-		(start.guiTexture).enabled = false;
+		start.guiTexture.enabled = false;
 		starting = true;
 	}
 	

@@ -89,16 +89,16 @@ public class Results : MonoBehaviour {
 		iTween.MoveTo(moregames.gameObject, iTween.Hash("y", 0.04f, "delay", 0.5f, "time", 0.5f, "easeType", iTween.EaseType.easeOutBack)) ;
 		// Distance is half the player's z. One fifth of it is added to the stored total, so z =
 		// 1000 gives distance 500 and adds 100.
-		totalscore.guiText.text = (PlayerPrefs.GetInt("score") + (int)(p.gameObject.transform.position.z * 0.5f) / 5).ToString();
-		PlayerPrefs.SetInt("score",( PlayerPrefs.GetInt("score") + (int)(p.gameObject.transform.position.z * 0.5f) / 5));
-		levelscore.guiText.text = (Player.tcoins).ToString();
-		dist.guiText.text = ((int)(p.gameObject.transform.position.z * 0.5f)).ToString();		
+		totalscore.guiText.text = (PlayerPrefs.GetInt("score") + (int)(p.transform.position.z * 0.5f) / 5).ToString();
+		PlayerPrefs.SetInt("score",( PlayerPrefs.GetInt("score") + (int)(p.transform.position.z * 0.5f) / 5));
+		levelscore.guiText.text = Player.tcoins.ToString();
+		dist.guiText.text = ((int)(p.transform.position.z * 0.5f)).ToString();		
 		// Coin score plus the distance bonus is compared with the saved best. The bonus is added
 		// to Player.score only when it beats that best, and only then is it submitted to the
 		// leaderboard.
-		if(PlayerPrefs.GetInt("Highscore") < (Player.score + (int)(p.gameObject.transform.position.z * 0.5f) / 5))
+		if(PlayerPrefs.GetInt("Highscore") < (Player.score + (int)(p.transform.position.z * 0.5f) / 5))
 		{
-			Player.score += (int)(p.gameObject.transform.position.z * 0.5f) / 5;				
+			Player.score += (int)(p.transform.position.z * 0.5f) / 5;				
 			PlayerPrefs.SetInt("Highscore",Player.score);		
 			PlayGameServices.submitScore(GSConfig.LB_1, PlayerPrefs.GetInt("Highscore"));
 		}
