@@ -90,7 +90,7 @@ public class Menu : MonoBehaviour {
 				if (play.GetScreenRect().Contains(Input.mousePosition)) {
 						Debug.Log("play");
 						PlayButtonSound();
-						StartCoroutine("Check");
+						StartCoroutine("LoadCharacterSelection");
 						}
 				if (moregames.GetScreenRect().Contains(Input.mousePosition)) {
 					PlayButtonSound();	
@@ -149,7 +149,7 @@ public class Menu : MonoBehaviour {
 	/// <summary>
 	/// The delay gives the button sound time to play before the scene changes.
 	/// </summary>
-	IEnumerator Check () {
+	IEnumerator LoadCharacterSelection () {
 		yield return new WaitForSeconds(0.5f);
 				Application.LoadLevel("characterselection");
 	}

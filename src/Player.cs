@@ -128,7 +128,7 @@ public GameObject coineffect;
 		tcoins = 0;
 		coineffect = Resources.Load("coineffect") as GameObject;	
 		pos = transform.position;
-		StartCoroutine("StartOne");
+		StartCoroutine("Countdown");
 		Coin.magnet = false;
 		tot = transform.rotation;
 		score = 0;
@@ -145,7 +145,7 @@ public GameObject coineffect;
 		/// Countdown. The character creeps forward at speed 1, then 4, then 8 as the images change,
 		/// and tilt control begins only when starting is set about 5.3 seconds in.
 		/// </summary>
-		IEnumerator StartOne () {
+		IEnumerator Countdown () {
 		forwardspeed = 1;
  		start =GUIUtils.FindAndFit("start");	
 		start.guiTexture.texture = t1;

@@ -104,7 +104,7 @@ public class Results : MonoBehaviour {
 		}
 		// The ad and the achievement check are staggered after the results animation.
 		Invoke("LevelComAd", 1.0f);
-		Invoke("acchivement", 2.0f);
+		Invoke("CheckAchievements", 2.0f);
 		
 		highscoretext.guiText.text = PlayerPrefs.GetInt("Highscore").ToString();
 
@@ -117,7 +117,7 @@ public class Results : MonoBehaviour {
 		print(" add in Level complete");		
 		gameConfigs.mee.runActions (gameConfigs.LEVELCOMPLETE_page);
 	}
-	void acchivement()
+	void CheckAchievements()
 	{
 		GSConfig.checkAchievments();
 	}
